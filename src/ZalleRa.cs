@@ -6,6 +6,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Classe de base des structures du ZalleRa
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public abstract class ZalleRaStruct
 	{
 		/// <summary>
@@ -40,12 +41,11 @@ namespace ZalleRa
 			);
 
 		/// <summary>
-		/// Adds size modulo 4 to size. For 18728, the remainder is 0 and the size stays 18728. For
-		/// 138, the remainder is 2 and the size becomes 140.
+		/// Rounds size up to the next multiple of 4. 18728 stays 18728; 138 and 139 become 140.
 		/// </summary>
 		protected internal int AlignStructSize(int size)
 		{
-			return size + (size % structByteAlignment);
+			return ( size + structByteAlignment - 1 ) / structByteAlignment * structByteAlignment;
 		}
 
 		/// <summary>
@@ -129,6 +129,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Hardware configuration du Pelrinex
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsHardwareConfigEx :  ZalleRaStruct
 	{
 		// Structure setting
@@ -309,12 +310,12 @@ namespace ZalleRa
 			// Fill the structure with Int/Double members:
 			Marshal.WriteInt32( ptrStruct, size );
 
-			// Pointer arithmetic through ToInt32 assumes 32-bit addresses, as on Windows CE.
-			ptr = new IntPtr( ptrStruct.ToInt32() + 4 );
+			// Pointer arithmetic goes through ToInt64, which holds 32-bit and 64-bit addresses alike.
+			ptr = new IntPtr( ptrStruct.ToInt64() + 4 );
 
 			Marshal.WriteInt32( ptr, (int) dwEnableHotKey );
 
-			ptr = new IntPtr( ptr.ToInt32() + 4 );
+			ptr = new IntPtr( ptr.ToInt64() + 4 );
 
 			for( int i = 0; ( i < DS_HOT_KEY_COUNT_EA) && ( i < szHotKey.GetLength(0) ) ; i++ )
 			{
@@ -330,7 +331,7 @@ namespace ZalleRa
 
 				// The pointer always advances by a full slot, whatever the length of the string
 				// copied.
-				ptr = new IntPtr( ptr.ToInt32() + ( Marshal.SystemDefaultCharSize * 260 ) );
+				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * 260 ) );
 			}
 
 			return ptrStruct;
@@ -342,12 +343,12 @@ namespace ZalleRa
 				return false;
 			
 			// Skips the size word, which is not read back.
-			IntPtr ptr = new IntPtr( structPtr.ToInt32() + 4 );
+			IntPtr ptr = new IntPtr( structPtr.ToInt64() + 4 );
 
 			// Get Int/Double Values:
 			dwEnableHotKey = ( PelrinexEnableInt ) Marshal.ReadInt32( ptr ); 
 			
-			ptr = new IntPtr( ptr.ToInt32() + 4 );
+			ptr = new IntPtr( ptr.ToInt64() + 4 );
 
 			szHotKey = new string[DS_HOT_KEY_COUNT_EA];
 			for( int i = 0 ; i < DS_HOT_KEY_COUNT_EA ; i++ )
@@ -355,7 +356,7 @@ namespace ZalleRa
 				// Reads up to the first null in the slot. The zeroed 260th character bounds each
 				// string inside its slot.
 				szHotKey[i] = Marshal.PtrToStringUni( ptr );
-				ptr = new IntPtr( ptr.ToInt32() + ( Marshal.SystemDefaultCharSize * 260 ) );
+				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * 260 ) );
 			}
 
 			// Success:
@@ -377,6 +378,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Backlight management
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsBacklight : ZalleRaStruct
 	{
 		// Structure setting
@@ -405,6 +407,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Power save setting
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsPowerSave : ZalleRaStruct
 	{
 		// Structure setting
@@ -436,6 +439,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Charge state
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsCharge :  ZalleRaStruct
 	{
 		// Structure setting
@@ -458,6 +462,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Last shutdown info
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsShutdown : ZalleRaStruct
 	{
 		// Structure setting
@@ -554,7 +559,7 @@ namespace ZalleRa
 			// Fill the structure with Int/Double members:
 			Marshal.WriteInt32( ptrStruct, size );
 
-			ptr = new IntPtr( ptrStruct.ToInt32() + 4 );
+			ptr = new IntPtr( ptrStruct.ToInt64() + 4 );
 			
 			// ToCharArray throws if szName has been set to null. The constructor starts both
 			// strings as empty.
@@ -562,13 +567,13 @@ namespace ZalleRa
 			// Allow truncation.
 			Marshal.Copy( carry, 0, ptr, carry.Length < DS_DEVICE_NAME_LENGHT ? carry.Length : DS_DEVICE_NAME_LENGHT );
 			
-			ptr = new IntPtr( ptr.ToInt32() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_NAME_LENGHT + 1 ) ) );
+			ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_NAME_LENGHT + 1 ) ) );
 
 			char[] carry2 = szDesc.ToCharArray();
 			// Allow truncation.
 			Marshal.Copy( carry2, 0, ptr, carry2.Length < DS_DEVICE_DESCRIPTION_LENGHT ? carry2.Length : DS_DEVICE_DESCRIPTION_LENGHT );
 			
-			ptr = new IntPtr( ptr.ToInt32() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_DESCRIPTION_LENGHT + 1 ) ) );
+			ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_DESCRIPTION_LENGHT + 1 ) ) );
 
 			return ptrStruct;
 		}
@@ -580,11 +585,11 @@ namespace ZalleRa
 			
 			// The description offset must match the name slot width used in Blitt. Change both
 			// together.
-			IntPtr ptr = new IntPtr( structPtr.ToInt32() + 4 );
+			IntPtr ptr = new IntPtr( structPtr.ToInt64() + 4 );
 
 			// Get Int/Double Values:
 			szName = Marshal.PtrToStringUni( ptr );
-			ptr = new IntPtr( ptr.ToInt32() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_NAME_LENGHT + 1 ) ) );
+			ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * ( DS_DEVICE_NAME_LENGHT + 1 ) ) );
 			szDesc = Marshal.PtrToStringUni( ptr );
 			
 			// Success:
@@ -605,6 +610,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Power status
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsPowerStatus :  ZalleRaStruct
 	{
 		// Structure setting
@@ -631,6 +637,7 @@ namespace ZalleRa
 	/// <summary>
 	/// External power manager
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsVExt :  ZalleRaStruct
 	{
 		// Structure setting
@@ -657,6 +664,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Keyboard
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsKeyboardEx : ZalleRaStruct
 	{
 		// Structure setting
@@ -685,6 +693,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Task bar
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsTaskBar : ZalleRaStruct
 	{
 		// Structure setting
@@ -708,6 +717,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Task manager
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsTaskManager :  ZalleRaStruct
 	{
 		// Structure setting
@@ -734,6 +744,7 @@ namespace ZalleRa
 	/// <summary>
 	/// fonction d'acces a la zallera. A ne pas utilisé il faudra passer par la fonction DswGetFileVersion
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class _DsFileVersion :  ZalleRaStruct
 	{
 		// Structure setting
@@ -881,11 +892,11 @@ namespace ZalleRa
 			// Fill the structure with Int/Double members:
 			Marshal.WriteInt32( ptrStruct, size );
 
-			ptr = new IntPtr( ptrStruct.ToInt32() + 4 );
+			ptr = new IntPtr( ptrStruct.ToInt64() + 4 );
 			
 			Marshal.WriteInt32( ptr, hModule );
 			
-			ptr = new IntPtr( ptr.ToInt32() + 4 );
+			ptr = new IntPtr( ptr.ToInt64() + 4 );
 
 			// An empty path is replaced by 259 spaces before copying. Because this changes the
 			// szPath field itself, it lasts until UnBlitt overwrites it.
@@ -905,7 +916,7 @@ namespace ZalleRa
 			if( structPtr == IntPtr.Zero )
 				return false;
 			// Skips both the size word and hModule. hModule is not read back.
-			IntPtr ptr = new IntPtr( structPtr.ToInt32() + 4 + 4 );
+			IntPtr ptr = new IntPtr( structPtr.ToInt64() + 4 + 4 );
 
 			szPath = Marshal.PtrToStringUni( ptr );
 			// Success:
@@ -921,6 +932,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Ethernet configuration
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsEthCfg :  ZalleRaStruct
 	{
 		// Structure setting
@@ -992,6 +1004,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Pcmcia state (on/off) - X4
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsPcmciaOnOff :  ZalleRaStruct
 	{
 		// Structure setting
@@ -1018,6 +1031,7 @@ namespace ZalleRa
 	/// <summary>
 	/// BlueTooth state (on/off)
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsBlueToothOnOff : ZalleRaStruct
 	{
 		// Structure setting
@@ -1043,6 +1057,7 @@ namespace ZalleRa
 	/// <summary>
 	/// fonction d'acces a la zallera
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class DsUchar :  ZalleRaStruct
 	{
 		// Structure setting
@@ -1063,6 +1078,7 @@ namespace ZalleRa
 	/// <summary>
 	/// fonction d'acces a la zallera
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class DsDword :  ZalleRaStruct
 	{
 		// Structure setting
@@ -1083,6 +1099,7 @@ namespace ZalleRa
 	/// <summary>
 	/// fonction d'acces a la zallera
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class DsState :  ZalleRaStruct
 	{
 		// Structure setting
@@ -1125,6 +1142,7 @@ namespace ZalleRa
 	/// <summary>
 	/// LCD
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsLcd : DsUchar
 	{
 		public int get()
@@ -1141,6 +1159,7 @@ namespace ZalleRa
     /// <summary>
     /// CPU Clock
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public sealed class DsCpuClock : DsDword
     {
         public int get()
@@ -1152,6 +1171,7 @@ namespace ZalleRa
 	/// <summary>
 	///	OS del
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsClearObjectStore : DsDword
 	{
 		/// <summary>
@@ -1166,6 +1186,7 @@ namespace ZalleRa
 	/// <summary>
 	/// Soft Reset
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public sealed class DsResetNow : DsDword
 	{
 		/// <summary>
@@ -1183,6 +1204,7 @@ namespace ZalleRa
 	/// <remarks>
 	/// Ne pas utilisé il faudra passer par la fonction get de la classe DsPeripheralCom
 	/// </remarks>
+	[StructLayout(LayoutKind.Sequential)]
 	public class _DsPeripheralCom :  ZalleRaStruct
 	{
 		private int dwSize;

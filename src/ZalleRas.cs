@@ -541,15 +541,12 @@ namespace ZalleRa
 			result = DswGetSystemInfoDLL(ref dwVerFPGAMajor, ref dwVerFPGAMinor, packBootLoader, packWinCE, ref dwVerKernelCEMajor, ref dwVerKernelCEMinor, ref dwBuildNumber, ref dwTotalPhys, ref dwAvailPhys, ref dwStoreSize, ref dwFreeSize, expansionSlot1, expansionSlot2, packSPL, packIPL, packNKUser, packNKMaint);
 			if (result == DS_EXECUTION_OK)
 			{
-				// The substring lengths are fixed: three characters for the boot loader pack and
-				// four for the WinCE pack, whatever the DLL wrote. Any terminator inside that
-				// range stays in the string.
-				szPackBootLoader = packBootLoader.ToString(0, 3);
-				szPackWinCE = packWinCE.ToString(0, 4);
-				// Each slot string is always PNPID_MAX (100) characters long, so a shorter PnP id
-				// keeps its terminator and trailing padding in the result.
-				szExpansionSlot1 = expansionSlot1.ToString(0, PNPID_MAX);
-				szExpansionSlot2 = expansionSlot2.ToString(0, PNPID_MAX);
+				// ToString returns the content up to the terminator written by the DLL, so a
+				// shorter pack name or PnP id (an empty slot) comes back as it was written.
+				szPackBootLoader = packBootLoader.ToString();
+				szPackWinCE = packWinCE.ToString();
+				szExpansionSlot1 = expansionSlot1.ToString();
+				szExpansionSlot2 = expansionSlot2.ToString();
 
 				//----<< Copie des versions de pack >>---------
 				for (int index = 0; index < packSize; index++)

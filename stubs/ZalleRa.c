@@ -1,0 +1,278 @@
+/*
+ * Stand-in for the terminal's system service DLL, ZalleRa.dll: a simulated terminal, so that the
+ * library runs off the terminal. Built by stubs.targets with the machine's cc as ZalleRa.dll.so.
+ *
+ * Its one state is the key=value list of stubs/ZalleRa.ini (or of the file that ZALLERA_INI
+ * names), read at the first call: every get reads it, every set writes it, whatever the path.
+ * Structures arrive as the library's classes lay them out: the size word, then the fields at
+ * their natural alignment. Strings through the Dsw* functions are UTF-8; the buffers that the
+ * classes build hold UTF-16.
+ */
+#include <stdarg.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+
+enum
+{
+	DS_EXECUTION_OK = 1000, DS_UNKNOW_SERVICE = 1001, DS_INVALID_STRUCTURE_SIZE = 1002,
+	DS_INVALID_PARAMETER = 1004
+};
+
+enum
+{
+	DS_GET_BACKLIGHT = 11, DS_SET_BACKLIGHT = 12
+};
+
+/*----<< State >>---------*/
+
+/* A key of the ini file, its value now and its starting value; setting is 1 under [settings]. */
+typedef struct
+{
+	char *key, *value, *start;
+	int setting;
+} Entry;
+
+static Entry *table;
+static int entries = -1;
+
+static void load(void)
+{
+	const char *path = getenv("ZALLERA_INI");
+	FILE *file = fopen(path ? path : INI_PATH, "r");
+	char line[1024];
+	int setting = 0;
+
+	entries = 0;
+	if (!file)
+	{
+		fprintf(stderr, "ZalleRa stand-in: cannot read %s\n", path ? path : INI_PATH);
+		return;
+	}
+	while (fgets(line, sizeof line, file))
+	{
+		char *equal = strchr(line, '=');
+
+		line[strcspn(line, "\r\n")] = 0;
+		if (line[0] == '[')
+			setting = !strcmp(line, "[settings]");
+		if (line[0] == ';' || !equal)
+			continue;
+		*equal = 0;
+		table = realloc(table, (entries + 1) * sizeof *table);
+		table[entries++] = (Entry){ strdup(line), strdup(equal + 1), strdup(equal + 1), setting };
+	}
+	fclose(file);
+}
+
+static Entry *find(const char *key)
+{
+	if (entries < 0)
+		load();
+	for (int i = 0; i < entries; i++)
+		if (!strcmp(table[i].key, key))
+			return &table[i];
+	return NULL;
+}
+
+static const char *text(const char *key)
+{
+	Entry *entry = find(key);
+
+	return entry ? entry->value : "";
+}
+
+static int number(const char *key)
+{
+	return (int)strtol(text(key), NULL, 0);
+}
+
+static void put(const char *key, const char *value)
+{
+	Entry *entry = find(key);
+
+	if (!entry)
+	{
+		table = realloc(table, (entries + 1) * sizeof *table);
+		entry = &table[entries++];
+		*entry = (Entry){ strdup(key), strdup(""), strdup(""), 1 };
+	}
+	free(entry->value);
+	entry->value = strdup(value);
+}
+
+static void put_number(const char *key, int value)
+{
+	char digits[16];
+
+	snprintf(digits, sizeof digits, "%d", value);
+	put(key, digits);
+}
+
+/* Copies at most max characters of a UTF-8 value into a caller's buffer, and the terminator. */
+static void copy_out(char *buffer, const char *value, int max)
+{
+	int characters = 0;
+
+	for (; *value; value++)
+	{
+		if ((*value & 0xC0) != 0x80 && characters++ == max)
+			break;
+		*buffer++ = *value;
+	}
+	*buffer = 0;
+}
+
+/*----<< Fields >>---------*/
+
+/* A key holding #n stands for one per port, slot or device: #n is the value of the nth field. */
+static const char *expand(const char *key, const int *values)
+{
+	static char name[64];
+	char *end = name;
+
+	for (; *key; key++)
+		if (key[0] == '#')
+			end += sprintf(end, "%d", values[*++key - '0']);
+		else
+			*end++ = *key;
+	*end = 0;
+	return name;
+}
+
+/*
+ * Reads (set) or writes (get) the fields behind the pointers, each of the width that format
+ * gives it: b a byte, h a short, i an int. A field without a key is only read, as a port number.
+ */
+static int fields(int set, const char *format, const char *const *keys, void **pointers)
+{
+	int values[40], count = (int)strlen(format), i;
+
+	for (i = 0; i < count; i++)
+		values[i] = format[i] == 'b' ? *(uint8_t *)pointers[i]
+			: format[i] == 'h' ? *(short *)pointers[i] : *(int *)pointers[i];
+	for (i = 0; i < count; i++)
+		if (keys[i] && !find(expand(keys[i], values)))
+			return DS_INVALID_PARAMETER;
+	for (i = 0; i < count; i++)
+	{
+		if (!keys[i])
+			continue;
+		if (set)
+			put_number(expand(keys[i], values), values[i]);
+		else if (format[i] == 'b')
+			*(uint8_t *)pointers[i] = (uint8_t)number(expand(keys[i], values));
+		else if (format[i] == 'h')
+			*(short *)pointers[i] = (short)number(expand(keys[i], values));
+		else
+			*(int *)pointers[i] = number(expand(keys[i], values));
+	}
+	return DS_EXECUTION_OK;
+}
+
+/* The fields of the static functions, one pointer each. */
+static int references(int set, const char *format, const char *const *keys, ...)
+{
+	void *pointers[40];
+	va_list list;
+
+	va_start(list, keys);
+	for (int i = 0; format[i]; i++)
+		pointers[i] = va_arg(list, void *);
+	va_end(list);
+	return fields(set, format, keys, pointers);
+}
+
+/* Places the fields of format (p a pointer) after the size word; answers the size of the whole. */
+static int place(void *structure, const char *format, void **pointers)
+{
+	int offset = 4, alignment = 4, width;
+
+	for (int i = 0; format[i]; i++)
+	{
+		width = format[i] == 'b' ? 1 : format[i] == 'h' ? 2 : format[i] == 'p' ? (int)sizeof(void *) : 4;
+		offset = (offset + width - 1) / width * width;
+		pointers[i] = (char *)structure + offset;
+		offset += width;
+		if (width > alignment)
+			alignment = width;
+	}
+	return (offset + alignment - 1) / alignment * alignment;
+}
+
+/* A structure of the classes: missing, or of another size than its layout, it is refused. */
+static int checked(void *structure, const char *format, void **pointers)
+{
+	if (!structure)
+		return DS_INVALID_PARAMETER;
+	if (*(int *)structure != place(structure, format, pointers))
+		return DS_INVALID_STRUCTURE_SIZE;
+	return DS_EXECUTION_OK;
+}
+
+static int structure(int set, void *structure, const char *format, const char *const *keys)
+{
+	void *pointers[40];
+	int result = checked(structure, format, pointers);
+
+	return result != DS_EXECUTION_OK ? result : fields(set, format, keys, pointers);
+}
+
+/*----<< Keys >>---------*/
+
+static const char *const BACKLIGHT[] = { "backlight.screen", "backlight.keyboardtop", "backlight.keyboardbottom", "backlight.state" };
+static const char *const SYSTEM_INFO[] = { "info.fpga.major", "info.fpga.minor", "info.kernel.major", "info.kernel.minor", "info.build", "info.memory.total", "info.memory.available", "info.store.size", "info.store.free" };
+
+/*----<< Entry points >>---------*/
+
+int ZalleRa(int service, void *request)
+{
+	switch (service)
+	{
+	case DS_GET_BACKLIGHT:
+	case DS_SET_BACKLIGHT:
+		return structure(service == DS_SET_BACKLIGHT, request, "bbbb", BACKLIGHT);
+	}
+	return DS_UNKNOW_SERVICE;
+}
+
+int ZalleRaStr(int service, void *request, const char *string0, const char *string1, const char *string2, const char *string3)
+{
+	return DS_UNKNOW_SERVICE;
+}
+
+int DswGetSerialNumber(char *serial)
+{
+	copy_out(serial, text("serial"), 16);
+	return DS_EXECUTION_OK;
+}
+
+/* The pack versions are four bytes each, written in the ini as 1.2.3.4. */
+static void pack(uint8_t *bytes, const char *key)
+{
+	sscanf(text(key), "%hhu.%hhu.%hhu.%hhu", &bytes[0], &bytes[1], &bytes[2], &bytes[3]);
+}
+
+int DswGetSystemInfo(int *fpgaMajor, int *fpgaMinor, char *bootLoader, char *winCE, int *kernelMajor, int *kernelMinor, int *build, int *totalPhys, int *availPhys, int *storeSize, int *freeSize, char *slot1, char *slot2, uint8_t *spl, uint8_t *ipl, uint8_t *nkUser, uint8_t *nkMaint)
+{
+	copy_out(bootLoader, text("info.pack.bootloader"), 3);
+	copy_out(winCE, text("info.pack.wince"), 4);
+	copy_out(slot1, text("info.slot1"), 99);
+	copy_out(slot2, text("info.slot2"), 99);
+	pack(spl, "info.pack.spl");
+	pack(ipl, "info.pack.ipl");
+	pack(nkUser, "info.pack.nkuser");
+	pack(nkMaint, "info.pack.nkmaint");
+	return references(0, "iiiiiiiii", SYSTEM_INFO, fpgaMajor, fpgaMinor, kernelMajor, kernelMinor, build, totalPhys, availPhys, storeSize, freeSize);
+}
+
+int DswGetBacklight(uint8_t *screen, uint8_t *keyboardTop, uint8_t *keyboardBottom, uint8_t *state)
+{
+	return references(0, "bbbb", BACKLIGHT, screen, keyboardTop, keyboardBottom, state);
+}
+
+int DswSetBacklight(uint8_t *screen, uint8_t *keyboardTop, uint8_t *keyboardBottom, uint8_t *state)
+{
+	return references(1, "bbbb", BACKLIGHT, screen, keyboardTop, keyboardBottom, state);
+}
