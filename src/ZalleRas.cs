@@ -425,11 +425,10 @@ namespace ZalleRa
 		public static extern int DswSetPowerSaveEx(ref int dwScreenDelay, ref PelrinexEnableInt dwMode, ref int dwBatteryIdleTimeOut, ref int dwWakeUpIdleTimeOut, ref int dwBatteryLow, ref int dwBatteryCritical, ref PelrinexWarningLevel dwWarningLevel, ref int dwEthernetSuspend);
 
 		/// <summary>
-		/// The COM name is passed as an immutable string, so no text is returned to the caller
-		/// through it.
+		/// The COM name is written into the caller's StringBuilder, which must hold 50 characters.
 		/// </summary>
 		[DllImport("ZalleRa.dll", EntryPoint = "DswGetPeripheralCom")]
-		public static extern int DswGetPeripheralCom(int dwPort, string pszComPort);
+		public static extern int DswGetPeripheralCom(int dwPort, StringBuilder pszComPort);
 
 		/// <summary>
 		/// A private constructor, because the class exposes only static members and is never

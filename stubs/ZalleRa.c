@@ -8,22 +8,33 @@
  * their natural alignment. Strings through the Dsw* functions are UTF-8; the buffers that the
  * classes build hold UTF-16.
  */
+#include <iconv.h>
 #include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
 
 enum
 {
 	DS_EXECUTION_OK = 1000, DS_UNKNOW_SERVICE = 1001, DS_INVALID_STRUCTURE_SIZE = 1002,
-	DS_INVALID_PARAMETER = 1004
+	DS_ERROR = 1003, DS_INVALID_PARAMETER = 1004, DS_INVALID_PASSWORD = 1006, DS_INVALID_FILENAME = 1007
 };
 
 enum
 {
-	DS_GET_BACKLIGHT = 11, DS_SET_BACKLIGHT = 12
+	DS_GET_HARDWARE_CONFIG = 4, DS_GET_BACKLIGHT = 11, DS_SET_BACKLIGHT = 12, DS_GET_CHARGE_STATUS = 18,
+	DS_GET_SHUTDOWN_INFO = 20, DS_GET_CPU_CLOCK = 21, DS_GET_POWER_STATUS = 27, DS_GET_FILE_VERSION = 41,
+	DS_GET_CWD = 65, DS_GET_PERIPHERAL_COM = 331
 };
+
+/* The buffer that DsCwd builds: 2-byte characters. */
+typedef struct
+{
+	int size, module;
+	uint16_t path[260];
+} Cwd;
 
 /*----<< State >>---------*/
 
@@ -124,6 +135,23 @@ static void copy_out(char *buffer, const char *value, int max)
 	*buffer = 0;
 }
 
+/* Converts between the state's UTF-8 and the UTF-16 of the classes' buffers, cut to fit in size bytes. */
+static void convert(const char *to, const char *from, const void *in, size_t length, void *out, size_t size)
+{
+	iconv_t converter = iconv_open(to, from);
+	char *input = (char *)in, *output = out;
+	size_t room = size - 2;
+
+	iconv(converter, &input, &length, &output, &room);
+	iconv_close(converter);
+	output[0] = output[1] = 0;
+}
+
+static void copy_out_utf16(uint16_t *buffer, const char *value, int characters)
+{
+	convert("UTF-16LE", "UTF-8", value, strlen(value), buffer, 2 * characters);
+}
+
 /*----<< Fields >>---------*/
 
 /* A key holding #n stands for one per port, slot or device: #n is the value of the nth field. */
@@ -222,14 +250,83 @@ static int structure(int set, void *structure, const char *format, const char *c
 /*----<< Keys >>---------*/
 
 static const char *const BACKLIGHT[] = { "backlight.screen", "backlight.keyboardtop", "backlight.keyboardbottom", "backlight.state" };
+static const char *const HARDWARE[] = { "hw.screen.x", "hw.screen.y", "hw.touch", "hw.cpu", "hw.memory", "hw.nand1", "hw.nand2", "hw.flash", "hw.keyboardbacklight", "hw.lemo1", "hw.lemo2", "hw.irda1", "hw.irda2", "hw.audioin", "hw.pcmcia1", "hw.pcmcia2", "hw.ethernet", "hw.cradle1", "hw.cradle2", "hw.expansionbay", "hw.laser", "hw.keyboardtype", "hw.cpurev", "hw.product", "hw.compatibility", "hw.modem", NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL };
+static const char *const CHARGE[] = { "charge.charger", "charge.enable", "charge.disabled" };
+static const char *const SHUTDOWN[] = { "shutdown.last", "shutdown.count", "shutdown.watchdog", "shutdown.hard", "shutdown.lowbattery" };
+static const char *const POWER_STATUS[] = { "power.acline", "power.batteryflag", "power.batterypercent", "power.backupflag", "power.batterylife", "power.batteryfulllife" };
+static const char *const CPU_CLOCK[] = { "hw.cpu" };
 static const char *const SYSTEM_INFO[] = { "info.fpga.major", "info.fpga.minor", "info.kernel.major", "info.kernel.minor", "info.build", "info.memory.total", "info.memory.available", "info.store.size", "info.store.free" };
+
+/*----<< Actions >>---------*/
+
+/* Reads the file's own version resource: the fixed file information block, signature 0xFEEF04BD,
+ * then the structure version and the file version's high and low words. */
+static int file_version(const char *name, short *ver1, short *ver2, short *ver3, short *ver4)
+{
+	FILE *file = name ? fopen(name, "rb") : NULL;
+	uint32_t word, words[3];
+	int result = DS_ERROR;
+
+	if (!file)
+		return DS_INVALID_FILENAME;
+	while (fread(&word, sizeof word, 1, file) == 1)
+		if (word == 0xFEEF04BD && fread(words, sizeof word, 3, file) == 3)
+		{
+			*ver1 = (short)(words[1] >> 16);
+			*ver2 = (short)words[1];
+			*ver3 = (short)(words[2] >> 16);
+			*ver4 = (short)words[2];
+			result = DS_EXECUTION_OK;
+			break;
+		}
+	if (ferror(file))
+		result = DS_INVALID_FILENAME;
+	fclose(file);
+	return result;
+}
+
+/* The COM name of a peripheral port, NULL for a port that the terminal does not know. */
+static const char *peripheral_com(int port)
+{
+	Entry *entry = find(expand("com.#0", &port));
+
+	return entry ? entry->value : NULL;
+}
 
 /*----<< Entry points >>---------*/
 
 int ZalleRa(int service, void *request)
 {
+	void *pointers[40];
+	int result;
+	char path[1024];
+
 	switch (service)
 	{
+	case DS_GET_HARDWARE_CONFIG:
+		return structure(0, request, "hhbibbbbbbbbbbbbbbbbbbbbbbbbbbbbbbbbb", HARDWARE);
+	case DS_GET_CHARGE_STATUS:
+		return structure(0, request, "bbb", CHARGE);
+	case DS_GET_SHUTDOWN_INFO:
+		return structure(0, request, "iiiii", SHUTDOWN);
+	case DS_GET_CPU_CLOCK:
+		return structure(0, request, "i", CPU_CLOCK);
+	case DS_GET_POWER_STATUS:
+		return structure(0, request, "bbbbii", POWER_STATUS);
+	case DS_GET_CWD:
+		if (!request)
+			return DS_INVALID_PARAMETER;
+		if (((Cwd *)request)->size != sizeof(Cwd))
+			return DS_INVALID_STRUCTURE_SIZE;
+		copy_out_utf16(((Cwd *)request)->path, getcwd(path, sizeof path) ? path : "", 260);
+		return DS_EXECUTION_OK;
+	case DS_GET_PERIPHERAL_COM:
+		if ((result = checked(request, "ip", pointers)) != DS_EXECUTION_OK)
+			return result;
+		if (!peripheral_com(*(int *)pointers[0]))
+			return DS_INVALID_PARAMETER;
+		copy_out_utf16(*(uint16_t **)pointers[1], peripheral_com(*(int *)pointers[0]), 50);
+		return DS_EXECUTION_OK;
 	case DS_GET_BACKLIGHT:
 	case DS_SET_BACKLIGHT:
 		return structure(service == DS_SET_BACKLIGHT, request, "bbbb", BACKLIGHT);
@@ -237,9 +334,17 @@ int ZalleRa(int service, void *request)
 	return DS_UNKNOW_SERVICE;
 }
 
+/* The library sends only the file version this way, the file's name in the first string. */
 int ZalleRaStr(int service, void *request, const char *string0, const char *string1, const char *string2, const char *string3)
 {
-	return DS_UNKNOW_SERVICE;
+	void *pointers[5];
+	int result;
+
+	if (service != DS_GET_FILE_VERSION)
+		return DS_UNKNOW_SERVICE;
+	if ((result = checked(request, "phhhh", pointers)) != DS_EXECUTION_OK)
+		return result;
+	return file_version(string0, pointers[1], pointers[2], pointers[3], pointers[4]);
 }
 
 int DswGetSerialNumber(char *serial)
@@ -275,4 +380,70 @@ int DswGetBacklight(uint8_t *screen, uint8_t *keyboardTop, uint8_t *keyboardBott
 int DswSetBacklight(uint8_t *screen, uint8_t *keyboardTop, uint8_t *keyboardBottom, uint8_t *state)
 {
 	return references(1, "bbbb", BACKLIGHT, screen, keyboardTop, keyboardBottom, state);
+}
+
+int DswGetHardwareConfig(short *screenX, short *screenY, uint8_t *touch, int *cpuSpeed, uint8_t *memSize, uint8_t *nand1Size, uint8_t *nand2Size, uint8_t *flashSize, uint8_t *keyboardBacklight, uint8_t *lemo1, uint8_t *lemo2, uint8_t *irDA1, uint8_t *irDA2, uint8_t *audioIn, uint8_t *pcmcia1, uint8_t *pcmcia2)
+{
+	return references(0, "hhbibbbbbbbbbbbb", HARDWARE, screenX, screenY, touch, cpuSpeed, memSize, nand1Size, nand2Size, flashSize, keyboardBacklight, lemo1, lemo2, irDA1, irDA2, audioIn, pcmcia1, pcmcia2);
+}
+
+int DswGetHardwareConfigEx(short *screenX, short *screenY, uint8_t *touch, int *cpuSpeed, uint8_t *memSize, uint8_t *nand1Size, uint8_t *nand2Size, uint8_t *flashSize, uint8_t *keyboardBacklight, uint8_t *lemo1, uint8_t *lemo2, uint8_t *irDA1, uint8_t *irDA2, uint8_t *audioIn, uint8_t *pcmcia1, uint8_t *pcmcia2, uint8_t *ethernet)
+{
+	return references(0, "hhbibbbbbbbbbbbbb", HARDWARE, screenX, screenY, touch, cpuSpeed, memSize, nand1Size, nand2Size, flashSize, keyboardBacklight, lemo1, lemo2, irDA1, irDA2, audioIn, pcmcia1, pcmcia2, ethernet);
+}
+
+int DswGetHardwareConfigEA(short *screenX, short *screenY, uint8_t *touch, int *cpuSpeed, uint8_t *memSize, uint8_t *nand1Size, uint8_t *nand2Size, uint8_t *flashSize, uint8_t *keyboardBacklight, uint8_t *lemo1, uint8_t *lemo2, uint8_t *irDA1, uint8_t *irDA2, uint8_t *audioIn, uint8_t *pcmcia1, uint8_t *pcmcia2, uint8_t *ethernet, uint8_t *cradle1, uint8_t *cradle2, uint8_t *expansionBay, uint8_t *laser, uint8_t *keyboardType, uint8_t *cpuRev, uint8_t *product, uint8_t *compatibilityCode)
+{
+	return references(0, "hhbibbbbbbbbbbbbbbbbbbbbb", HARDWARE, screenX, screenY, touch, cpuSpeed, memSize, nand1Size, nand2Size, flashSize, keyboardBacklight, lemo1, lemo2, irDA1, irDA2, audioIn, pcmcia1, pcmcia2, ethernet, cradle1, cradle2, expansionBay, laser, keyboardType, cpuRev, product, compatibilityCode);
+}
+
+int DswGetChargeStatus(uint8_t *charger, uint8_t *chargeEnable, uint8_t *statusChargeDisable)
+{
+	return references(0, "bbb", CHARGE, charger, chargeEnable, statusChargeDisable);
+}
+
+int DswSetChargeStatus(uint8_t *charger, uint8_t *chargeEnable, uint8_t *statusChargeDisable)
+{
+	return references(1, "bbb", CHARGE, charger, chargeEnable, statusChargeDisable);
+}
+
+int DswGetShutdownInfo(int *lastShutDown, int *shutDownCount)
+{
+	return references(0, "ii", SHUTDOWN, lastShutDown, shutDownCount);
+}
+
+int DswGetPowerStatus(uint8_t *acLineStatus, uint8_t *batteryFlag, uint8_t *batteryLifePercent, uint8_t *backupBatteryFlag, int *batteryLifeTime, int *batteryFullLifeTime)
+{
+	return references(0, "bbbbii", POWER_STATUS, acLineStatus, batteryFlag, batteryLifePercent, backupBatteryFlag, batteryLifeTime, batteryFullLifeTime);
+}
+
+int DswGetCpuClock(int *cpuSpeed)
+{
+	return references(0, "i", CPU_CLOCK, cpuSpeed);
+}
+
+int DswGetFileVersion(const char *fileName, short *ver1, short *ver2, short *ver3, short *ver4)
+{
+	return file_version(fileName, ver1, ver2, ver3, ver4);
+}
+
+int DswGetCwd(char *path, int *module)
+{
+	char directory[1024];
+
+	copy_out(path, getcwd(directory, sizeof directory) ? directory : "", 259);
+	return DS_EXECUTION_OK;
+}
+
+int DswGetPeripheralCom(int port, char *comPort)
+{
+	if (!peripheral_com(port))
+		return DS_INVALID_PARAMETER;
+	copy_out(comPort, peripheral_com(port), 49);
+	return DS_EXECUTION_OK;
+}
+
+int DswChkPassword(const char *password)
+{
+	return password && !strcmp(password, text("password")) ? DS_EXECUTION_OK : DS_INVALID_PASSWORD;
 }
