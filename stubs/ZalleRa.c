@@ -24,10 +24,28 @@ enum
 
 enum
 {
-	DS_GET_HARDWARE_CONFIG = 4, DS_GET_BACKLIGHT = 11, DS_SET_BACKLIGHT = 12, DS_GET_CHARGE_STATUS = 18,
-	DS_GET_SHUTDOWN_INFO = 20, DS_GET_CPU_CLOCK = 21, DS_GET_POWER_STATUS = 27, DS_GET_FILE_VERSION = 41,
-	DS_GET_CWD = 65, DS_GET_PERIPHERAL_COM = 331
+	DS_GET_HARDWARE_CONFIG = 4, DS_GET_HOT_KEY = 5, DS_SET_HOT_KEY = 6, DS_GET_BACKLIGHT = 11,
+	DS_SET_BACKLIGHT = 12, DS_GET_POWER_SAVE = 16, DS_SET_POWER_SAVE = 17, DS_GET_CHARGE_STATUS = 18,
+	DS_GET_SHUTDOWN_INFO = 20, DS_GET_CPU_CLOCK = 21, DS_GET_DEVICE_NAME = 23, DS_SET_DEVICE_NAME = 24,
+	DS_GET_POWER_STATUS = 27, DS_GET_V_EXT = 28, DS_SET_V_EXT = 29, DS_GET_KEYBOARD = 33, DS_SET_KEYBOARD = 34,
+	DS_GET_FILE_VERSION = 41, DS_GET_TASK_BAR = 50, DS_GET_TASK_MANAGER = 52, DS_SET_TASK_MANAGER = 53,
+	DS_GET_LCD = 61, DS_SET_LCD = 62, DS_GET_CWD = 65, DS_GET_ETH_CFG = 77, DS_SET_ETH_CFG = 78,
+	DS_SET_PCMCIA_ON_OFF = 325, DS_GET_PCMCIA_ON_OFF = 326, DS_GET_BLUETOOTH_ON_OFF = 329,
+	DS_SET_BLUETOOTH_ON_OFF = 330, DS_GET_PERIPHERAL_COM = 331
 };
+
+/* The buffers that DsHotKeyEa and DsDeviceName build: 2-byte characters. */
+typedef struct
+{
+	int size, enable;
+	uint16_t key[36][260];
+} HotKeys;
+
+typedef struct
+{
+	int size;
+	uint16_t name[16], description[51];
+} DeviceName;
 
 /* The buffer that DsCwd builds: 2-byte characters. */
 typedef struct
@@ -110,7 +128,7 @@ static void put(const char *key, const char *value)
 		*entry = (Entry){ strdup(key), strdup(""), strdup(""), 1 };
 	}
 	free(entry->value);
-	entry->value = strdup(value);
+	entry->value = strdup(value ? value : "");
 }
 
 static void put_number(const char *key, int value)
@@ -150,6 +168,17 @@ static void convert(const char *to, const char *from, const void *in, size_t len
 static void copy_out_utf16(uint16_t *buffer, const char *value, int characters)
 {
 	convert("UTF-16LE", "UTF-8", value, strlen(value), buffer, 2 * characters);
+}
+
+static void put_utf16(const char *key, const uint16_t *buffer, int characters)
+{
+	char value[1024];
+	int length = 0;
+
+	while (length < characters && buffer[length])
+		length++;
+	convert("UTF-8", "UTF-16LE", buffer, 2 * length, value, sizeof value);
+	put(key, value);
 }
 
 /*----<< Fields >>---------*/
@@ -255,6 +284,18 @@ static const char *const CHARGE[] = { "charge.charger", "charge.enable", "charge
 static const char *const SHUTDOWN[] = { "shutdown.last", "shutdown.count", "shutdown.watchdog", "shutdown.hard", "shutdown.lowbattery" };
 static const char *const POWER_STATUS[] = { "power.acline", "power.batteryflag", "power.batterypercent", "power.backupflag", "power.batterylife", "power.batteryfulllife" };
 static const char *const CPU_CLOCK[] = { "hw.cpu" };
+static const char *const POWER_SAVE[] = { "powersave.screendelay", "powersave.mode", "powersave.batteryidle", "powersave.wakeupidle", "powersave.batterylow", "powersave.batterycritical", "powersave.warning", "powersave.ethernetsuspend" };
+static const char *const V_EXT[] = { NULL, "vext.#0" };
+static const char *const KEYBOARD[] = { "keyboard.repeat", "keyboard.delay", "keyboard.rate", "keyboard.usinternational" };
+static const char *const KEYBOARD_STATE[] = { "keyboard.state" };
+static const char *const TASK_BAR[] = { "taskbar.show", "taskbar.date", "taskbar.time", "taskbar.keystatus" };
+static const char *const TASK_BAR_2[] = { "taskbar.taponicon", "taskbar.taponbar", "taskbar.tapontime", "taskbar.startbutton" };
+static const char *const TASK_MANAGER[] = { "taskmanager.enable", "taskmanager.endtask" };
+static const char *const ETHERNET[] = { "ethernet.powersave", "ethernet.driver", "ethernet.statusbar" };
+static const char *const AUTO_START[] = { "ethernet.autostart", "ethernet.autostartdelay" };
+static const char *const PCMCIA[] = { NULL, "pcmcia.#0" };
+static const char *const BLUETOOTH[] = { "bluetooth" };
+static const char *const LCD[] = { "lcd" };
 static const char *const SYSTEM_INFO[] = { "info.fpga.major", "info.fpga.minor", "info.kernel.major", "info.kernel.minor", "info.build", "info.memory.total", "info.memory.available", "info.store.size", "info.store.free" };
 
 /*----<< Actions >>---------*/
@@ -293,6 +334,48 @@ static const char *peripheral_com(int port)
 	return entry ? entry->value : NULL;
 }
 
+static int hot_keys(int set, HotKeys *keys)
+{
+	char key[16];
+
+	if (!keys)
+		return DS_INVALID_PARAMETER;
+	if (keys->size != sizeof *keys)
+		return DS_INVALID_STRUCTURE_SIZE;
+	if (set)
+		put_number("hotkey.enable", keys->enable);
+	else
+		keys->enable = number("hotkey.enable");
+	for (int i = 0; i < 36; i++)
+	{
+		snprintf(key, sizeof key, "hotkey.%d", i + 1);
+		if (set)
+			put_utf16(key, keys->key[i], 260);
+		else
+			copy_out_utf16(keys->key[i], text(key), 260);
+	}
+	return DS_EXECUTION_OK;
+}
+
+static int device_name(int set, DeviceName *name)
+{
+	if (!name)
+		return DS_INVALID_PARAMETER;
+	if (name->size != sizeof *name)
+		return DS_INVALID_STRUCTURE_SIZE;
+	if (set)
+	{
+		put_utf16("device.name", name->name, 16);
+		put_utf16("device.description", name->description, 51);
+	}
+	else
+	{
+		copy_out_utf16(name->name, text("device.name"), 16);
+		copy_out_utf16(name->description, text("device.description"), 51);
+	}
+	return DS_EXECUTION_OK;
+}
+
 /*----<< Entry points >>---------*/
 
 int ZalleRa(int service, void *request)
@@ -305,6 +388,38 @@ int ZalleRa(int service, void *request)
 	{
 	case DS_GET_HARDWARE_CONFIG:
 		return structure(0, request, "hhbibbbbbbbbbbbbbbbbbbbbbbbbbbbbbbbbb", HARDWARE);
+	case DS_GET_HOT_KEY:
+	case DS_SET_HOT_KEY:
+		return hot_keys(service == DS_SET_HOT_KEY, request);
+	case DS_GET_POWER_SAVE:
+	case DS_SET_POWER_SAVE:
+		return structure(service == DS_SET_POWER_SAVE, request, "iiiiiii", POWER_SAVE);
+	case DS_GET_DEVICE_NAME:
+	case DS_SET_DEVICE_NAME:
+		return device_name(service == DS_SET_DEVICE_NAME, request);
+	case DS_GET_V_EXT:
+	case DS_SET_V_EXT:
+		return structure(service == DS_SET_V_EXT, request, "bb", V_EXT);
+	case DS_GET_KEYBOARD:
+	case DS_SET_KEYBOARD:
+		return structure(service == DS_SET_KEYBOARD, request, "iiii", KEYBOARD);
+	case DS_GET_TASK_BAR:
+		return structure(0, request, "iiii", TASK_BAR);
+	case DS_GET_TASK_MANAGER:
+	case DS_SET_TASK_MANAGER:
+		return structure(service == DS_SET_TASK_MANAGER, request, "ii", TASK_MANAGER);
+	case DS_GET_ETH_CFG:
+	case DS_SET_ETH_CFG:
+		return structure(service == DS_SET_ETH_CFG, request, "iii", ETHERNET);
+	case DS_GET_PCMCIA_ON_OFF:
+	case DS_SET_PCMCIA_ON_OFF:
+		return structure(service == DS_SET_PCMCIA_ON_OFF, request, "ii", PCMCIA);
+	case DS_GET_BLUETOOTH_ON_OFF:
+	case DS_SET_BLUETOOTH_ON_OFF:
+		return structure(service == DS_SET_BLUETOOTH_ON_OFF, request, "i", BLUETOOTH);
+	case DS_GET_LCD:
+	case DS_SET_LCD:
+		return structure(service == DS_SET_LCD, request, "b", LCD);
 	case DS_GET_CHARGE_STATUS:
 		return structure(0, request, "bbb", CHARGE);
 	case DS_GET_SHUTDOWN_INFO:
@@ -446,4 +561,125 @@ int DswGetPeripheralCom(int port, char *comPort)
 int DswChkPassword(const char *password)
 {
 	return password && !strcmp(password, text("password")) ? DS_EXECUTION_OK : DS_INVALID_PASSWORD;
+}
+
+int DswGetPowerSave(int *screenDelay, int *mode, int *batteryIdleTimeOut, int *wakeUpIdleTimeOut, int *batteryLow, int *batteryCritical, int *warningLevel)
+{
+	return references(0, "iiiiiii", POWER_SAVE, screenDelay, mode, batteryIdleTimeOut, wakeUpIdleTimeOut, batteryLow, batteryCritical, warningLevel);
+}
+
+int DswSetPowerSave(int *screenDelay, int *mode, int *batteryIdleTimeOut, int *wakeUpIdleTimeOut, int *batteryLow, int *batteryCritical, int *warningLevel)
+{
+	return references(1, "iiiiiii", POWER_SAVE, screenDelay, mode, batteryIdleTimeOut, wakeUpIdleTimeOut, batteryLow, batteryCritical, warningLevel);
+}
+
+int DswGetPowerSaveEx(int *screenDelay, int *mode, int *batteryIdleTimeOut, int *wakeUpIdleTimeOut, int *batteryLow, int *batteryCritical, int *warningLevel, int *ethernetSuspend)
+{
+	return references(0, "iiiiiiii", POWER_SAVE, screenDelay, mode, batteryIdleTimeOut, wakeUpIdleTimeOut, batteryLow, batteryCritical, warningLevel, ethernetSuspend);
+}
+
+int DswSetPowerSaveEx(int *screenDelay, int *mode, int *batteryIdleTimeOut, int *wakeUpIdleTimeOut, int *batteryLow, int *batteryCritical, int *warningLevel, int *ethernetSuspend)
+{
+	return references(1, "iiiiiiii", POWER_SAVE, screenDelay, mode, batteryIdleTimeOut, wakeUpIdleTimeOut, batteryLow, batteryCritical, warningLevel, ethernetSuspend);
+}
+
+int DswGetDeviceName(char *name, char *description)
+{
+	copy_out(name, text("device.name"), 15);
+	copy_out(description, text("device.description"), 50);
+	return DS_EXECUTION_OK;
+}
+
+int DswSetDeviceName(const char *name, const char *description)
+{
+	put("device.name", name);
+	put("device.description", description);
+	return DS_EXECUTION_OK;
+}
+
+int DswGetVExt(uint8_t *lemo, uint8_t *enable)
+{
+	return references(0, "bb", V_EXT, lemo, enable);
+}
+
+int DswSetVExt(uint8_t *lemo, uint8_t *enable)
+{
+	return references(1, "bb", V_EXT, lemo, enable);
+}
+
+int DswGetKeyboard(int *enableCharacterRepeat, int *repeatDelay, int *repeatRate)
+{
+	return references(0, "iii", KEYBOARD, enableCharacterRepeat, repeatDelay, repeatRate);
+}
+
+int DswSetKeyboard(int *enableCharacterRepeat, int *repeatDelay, int *repeatRate)
+{
+	return references(1, "iii", KEYBOARD, enableCharacterRepeat, repeatDelay, repeatRate);
+}
+
+int DswSetKeyboardState(int state)
+{
+	return references(1, "i", KEYBOARD_STATE, &state);
+}
+
+int DswGetTaskBar(int *showTaskBar, int *showDate, int *showTime, int *showKeyStatus)
+{
+	return references(0, "iiii", TASK_BAR, showTaskBar, showDate, showTime, showKeyStatus);
+}
+
+int DswSetTaskBar(int *showTaskBar, int *showDate, int *showTime, int *showKeyStatus)
+{
+	return references(1, "iiii", TASK_BAR, showTaskBar, showDate, showTime, showKeyStatus);
+}
+
+int DswGetTaskBar2Ex(int *tapOnIcon, int *tapOnBar, int *tapOnTime, int *showStartButton)
+{
+	return references(0, "iiii", TASK_BAR_2, tapOnIcon, tapOnBar, tapOnTime, showStartButton);
+}
+
+int DswSetTaskBar2Ex(int *tapOnIcon, int *tapOnBar, int *tapOnTime, int *showStartButton)
+{
+	return references(1, "iiii", TASK_BAR_2, tapOnIcon, tapOnBar, tapOnTime, showStartButton);
+}
+
+int DswGetTaskManager(int *enable, int *enableEndTask)
+{
+	return references(0, "ii", TASK_MANAGER, enable, enableEndTask);
+}
+
+int DswSetTaskManager(int *enable, int *enableEndTask)
+{
+	return references(1, "ii", TASK_MANAGER, enable, enableEndTask);
+}
+
+int DswGetEthCfg(int *powerSave, int *driverStatus, int *statusBar)
+{
+	return references(0, "iii", ETHERNET, powerSave, driverStatus, statusBar);
+}
+
+int DswSetEthCfg(int *powerSave, int *driverStatus, int *statusBar)
+{
+	return references(1, "iii", ETHERNET, powerSave, driverStatus, statusBar);
+}
+
+int DswGetEthAutoStart(int *autoStart, int *autoStartDelay, char *program)
+{
+	copy_out(program, text("ethernet.autostartprogram"), 260);
+	return references(0, "ii", AUTO_START, autoStart, autoStartDelay);
+}
+
+int DswSetEthAutoStart(int *autoStart, int *autoStartDelay, const char *program)
+{
+	put("ethernet.autostartprogram", program);
+	return references(1, "ii", AUTO_START, autoStart, autoStartDelay);
+}
+
+int DswGetLcd(uint8_t *data)
+{
+	return references(0, "b", LCD, data);
+}
+
+int DswSetLcd(uint8_t *data)
+{
+	return references(1, "b", LCD, data);
 }
