@@ -24,13 +24,19 @@ enum
 
 enum
 {
+	DS_SOFTWARE_RESET = 2
+};
+
+enum
+{
 	DS_GET_HARDWARE_CONFIG = 4, DS_GET_HOT_KEY = 5, DS_SET_HOT_KEY = 6, DS_GET_BACKLIGHT = 11,
 	DS_SET_BACKLIGHT = 12, DS_GET_POWER_SAVE = 16, DS_SET_POWER_SAVE = 17, DS_GET_CHARGE_STATUS = 18,
 	DS_GET_SHUTDOWN_INFO = 20, DS_GET_CPU_CLOCK = 21, DS_GET_DEVICE_NAME = 23, DS_SET_DEVICE_NAME = 24,
 	DS_GET_POWER_STATUS = 27, DS_GET_V_EXT = 28, DS_SET_V_EXT = 29, DS_GET_KEYBOARD = 33, DS_SET_KEYBOARD = 34,
-	DS_GET_FILE_VERSION = 41, DS_GET_TASK_BAR = 50, DS_GET_TASK_MANAGER = 52, DS_SET_TASK_MANAGER = 53,
-	DS_GET_LCD = 61, DS_SET_LCD = 62, DS_GET_CWD = 65, DS_GET_ETH_CFG = 77, DS_SET_ETH_CFG = 78,
-	DS_SET_PCMCIA_ON_OFF = 325, DS_GET_PCMCIA_ON_OFF = 326, DS_GET_BLUETOOTH_ON_OFF = 329,
+	DS_SHUTDOWN_NOW = 40, DS_GET_FILE_VERSION = 41, DS_GET_TASK_BAR = 50, DS_GET_TASK_MANAGER = 52, DS_SET_TASK_MANAGER = 53,
+	DS_CLEAR_OBJ_STORE = 59, DS_GET_LCD = 61, DS_SET_LCD = 62, DS_SET_DEFAULT_VALUE = 63, DS_RESET_NOW = 64,
+	DS_GET_CWD = 65, DS_GET_ETH_CFG = 77, DS_SET_ETH_CFG = 78, DS_SET_DEFAULT_REGISTRY = 93,
+	DS_FLUSH_NAND_CACHE = 310, DS_SET_PCMCIA_ON_OFF = 325, DS_GET_PCMCIA_ON_OFF = 326, DS_GET_BLUETOOTH_ON_OFF = 329,
 	DS_SET_BLUETOOTH_ON_OFF = 330, DS_GET_PERIPHERAL_COM = 331
 };
 
@@ -296,6 +302,15 @@ static const char *const AUTO_START[] = { "ethernet.autostart", "ethernet.autost
 static const char *const PCMCIA[] = { NULL, "pcmcia.#0" };
 static const char *const BLUETOOTH[] = { "bluetooth" };
 static const char *const LCD[] = { "lcd" };
+static const char *const OWNER_POWER_UP[] = { "owner.idpowerup", "owner.notespowerup" };
+static const char *const IR_PORT[] = { NULL, "irda.#0.maxspeed", "irda.#0.actualspeed" };
+static const char *const AUTO_CONNECT[] = { NULL, "autoconnect.#0" };
+static const char *const TOUCH_PANEL[] = { "touchpanel" };
+static const char *const SERIAL_PINS[] = { NULL, "serialpins.#0" };
+static const char *const OVER_CURRENT[] = { "overcurrent.pcmcia", "overcurrent.vext", "overcurrent.usb", "overcurrent.bay", "overcurrent.laser" };
+static const char *const BAY_IO[] = { NULL, "bayio.#0.#2", NULL };
+static const char *const HEADSET[] = { "headset.#1", NULL };
+static const char *const LED[] = { "led" };
 static const char *const SYSTEM_INFO[] = { "info.fpga.major", "info.fpga.minor", "info.kernel.major", "info.kernel.minor", "info.build", "info.memory.total", "info.memory.available", "info.store.size", "info.store.free" };
 
 /*----<< Actions >>---------*/
@@ -324,6 +339,35 @@ static int file_version(const char *name, short *ver1, short *ver2, short *ver3,
 		result = DS_INVALID_FILENAME;
 	fclose(file);
 	return result;
+}
+
+/* A reset now sets the last shutdown code; a reset or a shut down counts one more shutdown. */
+static int shutdown_now(int reset)
+{
+	if (reset)
+		put_number("shutdown.last", DS_SOFTWARE_RESET);
+	put_number("shutdown.count", number("shutdown.count") + 1);
+	return DS_EXECUTION_OK;
+}
+
+/* Factory defaults: every key of [settings] goes back to its starting value. */
+static int set_default_value(void)
+{
+	if (entries < 0)
+		load();
+	for (int i = 0; i < entries; i++)
+		if (table[i].setting)
+		{
+			free(table[i].value);
+			table[i].value = strdup(table[i].start);
+		}
+	return DS_EXECUTION_OK;
+}
+
+/* An upgrade file is copied or restored at the next boot: it must exist now. */
+static int upgrade_file(const char *path)
+{
+	return path && !access(path, F_OK) ? DS_EXECUTION_OK : DS_INVALID_FILENAME;
 }
 
 /* The COM name of a peripheral port, NULL for a port that the terminal does not know. */
@@ -420,6 +464,19 @@ int ZalleRa(int service, void *request)
 	case DS_GET_LCD:
 	case DS_SET_LCD:
 		return structure(service == DS_SET_LCD, request, "b", LCD);
+	case DS_CLEAR_OBJ_STORE:
+		if ((result = checked(request, "i", pointers)) == DS_EXECUTION_OK)
+			put("info.store.free", text("info.store.size"));
+		return result;
+	case DS_RESET_NOW:
+		return (result = checked(request, "i", pointers)) == DS_EXECUTION_OK ? shutdown_now(1) : result;
+	case DS_SHUTDOWN_NOW:
+		return shutdown_now(0);
+	case DS_SET_DEFAULT_VALUE:
+		return set_default_value();
+	case DS_SET_DEFAULT_REGISTRY:
+	case DS_FLUSH_NAND_CACHE:
+		return DS_EXECUTION_OK;
 	case DS_GET_CHARGE_STATUS:
 		return structure(0, request, "bbb", CHARGE);
 	case DS_GET_SHUTDOWN_INFO:
@@ -682,4 +739,149 @@ int DswGetLcd(uint8_t *data)
 int DswSetLcd(uint8_t *data)
 {
 	return references(1, "b", LCD, data);
+}
+
+int DswSetDefaultValue(int *data)
+{
+	return set_default_value();
+}
+
+int DswResetNow(int *data)
+{
+	return shutdown_now(1);
+}
+
+int DswShutdownNow(void)
+{
+	return shutdown_now(0);
+}
+
+int DswRegCopyFile(const char *path)
+{
+	return upgrade_file(path);
+}
+
+int DswRegRestoreFile(const char *path)
+{
+	return upgrade_file(path);
+}
+
+int DswSetLedState(int *data)
+{
+	return references(1, "i", LED, data);
+}
+
+int DswGetOwner(char *name, char *company, char *address, char *workAreaCode, char *workPhone, char *homeAreaCode, char *homePhone, char *notes, uint8_t *idPowerUp, uint8_t *notesPowerUp)
+{
+	copy_out(name, text("owner.name"), 32);
+	copy_out(company, text("owner.company"), 32);
+	copy_out(address, text("owner.address"), 128);
+	copy_out(workAreaCode, text("owner.workareacode"), 10);
+	copy_out(workPhone, text("owner.workphone"), 24);
+	copy_out(homeAreaCode, text("owner.homeareacode"), 10);
+	copy_out(homePhone, text("owner.homephone"), 24);
+	copy_out(notes, text("owner.notes"), 192);
+	return references(0, "bb", OWNER_POWER_UP, idPowerUp, notesPowerUp);
+}
+
+int DswSetOwner(const char *name, const char *company, const char *address, const char *workAreaCode, const char *workPhone, const char *homeAreaCode, const char *homePhone, const char *notes, uint8_t *idPowerUp, uint8_t *notesPowerUp)
+{
+	put("owner.name", name);
+	put("owner.company", company);
+	put("owner.address", address);
+	put("owner.workareacode", workAreaCode);
+	put("owner.workphone", workPhone);
+	put("owner.homeareacode", homeAreaCode);
+	put("owner.homephone", homePhone);
+	put("owner.notes", notes);
+	return references(1, "bb", OWNER_POWER_UP, idPowerUp, notesPowerUp);
+}
+
+int DswGetIrPort(int *port, int *maxSpeed, int *actualSpeed)
+{
+	return references(0, "iii", IR_PORT, port, maxSpeed, actualSpeed);
+}
+
+int DswSetIrPort(int *port, int *maxSpeed, int *actualSpeed)
+{
+	return references(1, "iii", IR_PORT, port, maxSpeed, actualSpeed);
+}
+
+int DswGetAutoConnect(int *device, int *state)
+{
+	return references(0, "ii", AUTO_CONNECT, device, state);
+}
+
+int DswSetAutoConnect(int *device, int *state)
+{
+	return references(1, "ii", AUTO_CONNECT, device, state);
+}
+
+int DswGetFtpServerCfg(char *userName, char *password)
+{
+	copy_out(userName, text("ftp.username"), 31);
+	copy_out(password, text("ftp.password"), 31);
+	return DS_EXECUTION_OK;
+}
+
+int DswSetFtpServerCfg(const char *userName, const char *password)
+{
+	put("ftp.username", userName);
+	put("ftp.password", password);
+	return DS_EXECUTION_OK;
+}
+
+int DswSetTouchPanelState(int state)
+{
+	return references(1, "i", TOUCH_PANEL, &state);
+}
+
+int DswGetSerialPins(int *port, int *pinUse)
+{
+	return references(0, "ii", SERIAL_PINS, port, pinUse);
+}
+
+int DswSetSerialPins(int *port, int *pinUse)
+{
+	return references(1, "ii", SERIAL_PINS, port, pinUse);
+}
+
+int DswGetOverCurrentGfg(int *pcmciaMessage, int *vextMessage)
+{
+	return references(0, "ii", OVER_CURRENT, pcmciaMessage, vextMessage);
+}
+
+int DswSetOverCurrentCfg(int *pcmciaMessage, int *vextMessage)
+{
+	return references(1, "ii", OVER_CURRENT, pcmciaMessage, vextMessage);
+}
+
+int DswGetOverCurrentGfgEA(int *pcmciaMessage, int *vextMessage, int *usbMessage, int *bayMessage, int *laserMessage)
+{
+	return references(0, "iiiii", OVER_CURRENT, pcmciaMessage, vextMessage, usbMessage, bayMessage, laserMessage);
+}
+
+int DswSetOverCurrentGfgEA(int *pcmciaMessage, int *vextMessage, int *usbMessage, int *bayMessage, int *laserMessage)
+{
+	return references(1, "iiiii", OVER_CURRENT, pcmciaMessage, vextMessage, usbMessage, bayMessage, laserMessage);
+}
+
+int DswGetBayIO(int *io, int *value, int *mode)
+{
+	return references(0, "iii", BAY_IO, io, value, mode);
+}
+
+int DswSetBayIO(int *io, int *value, int *mode)
+{
+	return references(1, "iii", BAY_IO, io, value, mode);
+}
+
+int DswGetHeadsetVol(int *value, int *mode)
+{
+	return references(0, "ii", HEADSET, value, mode);
+}
+
+int DswSetHeadsetVol(int *value, int *mode)
+{
+	return references(1, "ii", HEADSET, value, mode);
 }
