@@ -120,7 +120,7 @@ static const char *text(const char *key)
 
 static int number(const char *key)
 {
-	return (int)strtol(text(key), NULL, 0);
+	return (int)strtol(text(key), NULL, 10);
 }
 
 static void put(const char *key, const char *value)
@@ -205,8 +205,9 @@ static const char *expand(const char *key, const int *values)
 }
 
 /*
- * Reads (set) or writes (get) the fields behind the pointers, each of the width that format
- * gives it: b a byte, h a short, i an int. A field without a key is only read, as a port number.
+ * A set stores the fields behind the pointers under their keys, a get fills them from there; each
+ * field has the width that format gives it: b a byte, h a short, i an int. A field without a key
+ * is only read, as a port number. A key that the state does not hold is a port it does not know.
  */
 static int fields(int set, const char *format, const char *const *keys, void **pointers)
 {

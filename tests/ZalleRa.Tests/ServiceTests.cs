@@ -42,5 +42,17 @@ namespace ZalleRa.Tests
 			Assert.Equal("", info.szPackWinCE);
 			Assert.Equal("", serial.szSerialNumber);
 		}
+
+		private sealed class Buffer : ZalleRaStruct
+		{
+			public int Align(int size) => AlignStructSize(size);
+		}
+
+		[Fact]
+		public void BufferSizesRoundUpToFourBytes()
+		{
+			Buffer buffer = new Buffer();
+			Assert.Equal(new[] { 140, 140, 18728 }, new[] { buffer.Align(138), buffer.Align(139), buffer.Align(18728) });
+		}
 	}
 }
