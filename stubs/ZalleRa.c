@@ -265,14 +265,19 @@ static int place(void *structure, const char *format, void **pointers)
 	return (offset + alignment - 1) / alignment * alignment;
 }
 
-/* A structure of the classes: missing, or of another size than its layout, it is refused. */
-static int checked(void *structure, const char *format, void **pointers)
+/* A structure of the classes: missing, or with a size word other than its size, it is refused. */
+static int sized(void *structure, int size)
 {
 	if (!structure)
 		return DS_INVALID_PARAMETER;
-	if (*(int *)structure != place(structure, format, pointers))
+	if (*(int *)structure != size)
 		return DS_INVALID_STRUCTURE_SIZE;
 	return DS_EXECUTION_OK;
+}
+
+static int checked(void *structure, const char *format, void **pointers)
+{
+	return sized(structure, structure ? place(structure, format, pointers) : 0);
 }
 
 static int structure(int set, void *structure, const char *format, const char *const *keys)
@@ -371,6 +376,14 @@ static int upgrade_file(const char *path)
 	return path && !access(path, F_OK) ? DS_EXECUTION_OK : DS_INVALID_FILENAME;
 }
 
+/* The process's working directory stands for the terminal's current directory. */
+static const char *current_directory(void)
+{
+	static char path[1024];
+
+	return getcwd(path, sizeof path) ? path : "";
+}
+
 /* The COM name of a peripheral port, NULL for a port that the terminal does not know. */
 static const char *peripheral_com(int port)
 {
@@ -382,11 +395,10 @@ static const char *peripheral_com(int port)
 static int hot_keys(int set, HotKeys *keys)
 {
 	char key[16];
+	int result = sized(keys, sizeof *keys);
 
-	if (!keys)
-		return DS_INVALID_PARAMETER;
-	if (keys->size != sizeof *keys)
-		return DS_INVALID_STRUCTURE_SIZE;
+	if (result != DS_EXECUTION_OK)
+		return result;
 	if (set)
 		put_number("hotkey.enable", keys->enable);
 	else
@@ -404,10 +416,10 @@ static int hot_keys(int set, HotKeys *keys)
 
 static int device_name(int set, DeviceName *name)
 {
-	if (!name)
-		return DS_INVALID_PARAMETER;
-	if (name->size != sizeof *name)
-		return DS_INVALID_STRUCTURE_SIZE;
+	int result = sized(name, sizeof *name);
+
+	if (result != DS_EXECUTION_OK)
+		return result;
 	if (set)
 	{
 		put_utf16("device.name", name->name, 16);
@@ -427,7 +439,7 @@ int ZalleRa(int service, void *request)
 {
 	void *pointers[40];
 	int result;
-	char path[1024];
+	const char *name;
 
 	switch (service)
 	{
@@ -487,18 +499,15 @@ int ZalleRa(int service, void *request)
 	case DS_GET_POWER_STATUS:
 		return structure(0, request, "bbbbii", POWER_STATUS);
 	case DS_GET_CWD:
-		if (!request)
-			return DS_INVALID_PARAMETER;
-		if (((Cwd *)request)->size != sizeof(Cwd))
-			return DS_INVALID_STRUCTURE_SIZE;
-		copy_out_utf16(((Cwd *)request)->path, getcwd(path, sizeof path) ? path : "", 260);
-		return DS_EXECUTION_OK;
+		if ((result = sized(request, sizeof(Cwd))) == DS_EXECUTION_OK)
+			copy_out_utf16(((Cwd *)request)->path, current_directory(), 260);
+		return result;
 	case DS_GET_PERIPHERAL_COM:
 		if ((result = checked(request, "ip", pointers)) != DS_EXECUTION_OK)
 			return result;
-		if (!peripheral_com(*(int *)pointers[0]))
+		if (!(name = peripheral_com(*(int *)pointers[0])))
 			return DS_INVALID_PARAMETER;
-		copy_out_utf16(*(uint16_t **)pointers[1], peripheral_com(*(int *)pointers[0]), 50);
+		copy_out_utf16(*(uint16_t **)pointers[1], name, 50);
 		return DS_EXECUTION_OK;
 	case DS_GET_BACKLIGHT:
 	case DS_SET_BACKLIGHT:
@@ -602,17 +611,17 @@ int DswGetFileVersion(const char *fileName, short *ver1, short *ver2, short *ver
 
 int DswGetCwd(char *path, int *module)
 {
-	char directory[1024];
-
-	copy_out(path, getcwd(directory, sizeof directory) ? directory : "", 259);
+	copy_out(path, current_directory(), 259);
 	return DS_EXECUTION_OK;
 }
 
 int DswGetPeripheralCom(int port, char *comPort)
 {
-	if (!peripheral_com(port))
+	const char *name = peripheral_com(port);
+
+	if (!name)
 		return DS_INVALID_PARAMETER;
-	copy_out(comPort, peripheral_com(port), 49);
+	copy_out(comPort, name, 49);
 	return DS_EXECUTION_OK;
 }
 
