@@ -537,44 +537,49 @@ namespace ZalleRa
 			StringBuilder expansionSlot1 = new StringBuilder(new string(' ', PNPID_MAX));
 			StringBuilder expansionSlot2 = new StringBuilder(new string(' ', PNPID_MAX));
 
-			result = DswGetSystemInfoDLL(ref dwVerFPGAMajor, ref dwVerFPGAMinor, packBootLoader, packWinCE, ref dwVerKernelCEMajor, ref dwVerKernelCEMinor, ref dwBuildNumber, ref dwTotalPhys, ref dwAvailPhys, ref dwStoreSize, ref dwFreeSize, expansionSlot1, expansionSlot2, packSPL, packIPL, packNKUser, packNKMaint);
-			if (result == DS_EXECUTION_OK)
+			try
 			{
-				// ToString returns the content up to the terminator written by the DLL, so a
-				// shorter pack name or PnP id (an empty slot) comes back as it was written.
-				szPackBootLoader = packBootLoader.ToString();
-				szPackWinCE = packWinCE.ToString();
-				szExpansionSlot1 = expansionSlot1.ToString();
-				szExpansionSlot2 = expansionSlot2.ToString();
-
-				//----<< Copie des versions de pack >>---------
-				for (int index = 0; index < packSize; index++)
+				result = DswGetSystemInfoDLL(ref dwVerFPGAMajor, ref dwVerFPGAMinor, packBootLoader, packWinCE, ref dwVerKernelCEMajor, ref dwVerKernelCEMinor, ref dwBuildNumber, ref dwTotalPhys, ref dwAvailPhys, ref dwStoreSize, ref dwFreeSize, expansionSlot1, expansionSlot2, packSPL, packIPL, packNKUser, packNKMaint);
+				if (result == DS_EXECUTION_OK)
 				{
-					// The four byte arrays are written through their references without
-					// reallocation, so a null array throws NullReferenceException here.
-					dwPackSPL[index] = Marshal.ReadByte(packSPL, index);
-					dwPackIPL[index] = Marshal.ReadByte(packIPL, index);
-					dwPackNKUser[index] = Marshal.ReadByte(packNKUser, index);
-					dwPackNKMaint[index] = Marshal.ReadByte(packNKMaint, index);
+					// ToString returns the content up to the terminator written by the DLL, so a
+					// shorter pack name or PnP id (an empty slot) comes back as it was written.
+					szPackBootLoader = packBootLoader.ToString();
+					szPackWinCE = packWinCE.ToString();
+					szExpansionSlot1 = expansionSlot1.ToString();
+					szExpansionSlot2 = expansionSlot2.ToString();
+
+					//----<< Copie des versions de pack >>---------
+					for (int index = 0; index < packSize; index++)
+					{
+						// The four byte arrays are written through their references without
+						// reallocation, so a null array throws NullReferenceException here.
+						dwPackSPL[index] = Marshal.ReadByte(packSPL, index);
+						dwPackIPL[index] = Marshal.ReadByte(packIPL, index);
+						dwPackNKUser[index] = Marshal.ReadByte(packNKUser, index);
+						dwPackNKMaint[index] = Marshal.ReadByte(packNKMaint, index);
+					}
 				}
 			}
-
-			//----<< Liberation des tampons >>---------
-			if (packSPL != IntPtr.Zero)
+			finally
 			{
-				Marshal.FreeHGlobal(packSPL);
-			}
-			if (packIPL != IntPtr.Zero)
-			{
-				Marshal.FreeHGlobal(packIPL);
-			}
-			if (packNKUser != IntPtr.Zero)
-			{
-				Marshal.FreeHGlobal(packNKUser);
-			}
-			if (packNKMaint != IntPtr.Zero)
-			{
-				Marshal.FreeHGlobal(packNKMaint);
+				//----<< Liberation des tampons >>---------
+				if (packSPL != IntPtr.Zero)
+				{
+					Marshal.FreeHGlobal(packSPL);
+				}
+				if (packIPL != IntPtr.Zero)
+				{
+					Marshal.FreeHGlobal(packIPL);
+				}
+				if (packNKUser != IntPtr.Zero)
+				{
+					Marshal.FreeHGlobal(packNKUser);
+				}
+				if (packNKMaint != IntPtr.Zero)
+				{
+					Marshal.FreeHGlobal(packNKMaint);
+				}
 			}
 			return result;
 		}
