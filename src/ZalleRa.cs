@@ -117,7 +117,7 @@ namespace ZalleRa
 												ref dwPackNKMaint );
 			
 			// 1001 is this library's result for a service code the class does not handle.
-			return 1001;
+			return ZalleRas.DS_UNKNOW_SERVICE;
 		}
 
 		public int get()
@@ -217,7 +217,7 @@ namespace ZalleRa
 			if( service.Equals(ZalleRasCode.DS_GET_SERIAL_NUMBER))
 				return ZalleRas.DswGetSerialNumber( ref szSerialNumber );
 
-			return 1001;
+			return ZalleRas.DS_UNKNOW_SERVICE;
 		}
 
 		public int get()
@@ -264,14 +264,14 @@ namespace ZalleRa
 				ptrStruct = Blitt();
 				// 1002 is returned when the buffer cannot be allocated or read back.
 				if( ptrStruct == IntPtr.Zero )
-					return 1002;
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 
 				retval = ZalleRas.ZalleRaStruct( service, ptrStruct );
 
 				// A result other than 1000 leaves the managed fields unchanged and is returned as
 				// is.
-				if( ( retval == 1000 ) && !UnBlitt( ptrStruct ) ) 
-					return 1002;
+				if( ( retval == ZalleRas.DS_EXECUTION_OK ) && !UnBlitt( ptrStruct ) ) 
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 			}
 			finally
 			{
@@ -516,12 +516,12 @@ namespace ZalleRa
 			{
 				ptrStruct = Blitt();
 				if( ptrStruct == IntPtr.Zero )
-					return 1002;
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 
 				retval = ZalleRas.ZalleRaStruct( service, ptrStruct );
 
-				if( ( retval == 1000 ) && !UnBlitt( ptrStruct ) ) 
-					return 1002;
+				if( ( retval == ZalleRas.DS_EXECUTION_OK ) && !UnBlitt( ptrStruct ) ) 
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 			}
 			finally
 			{
@@ -805,7 +805,7 @@ namespace ZalleRa
 			if( service.Equals(ZalleRasCode.DS_GET_FILE_VERSION))
 				return ZalleRas.DswGetFileVersion( lpFileName, ref ver1, ref ver2, ref ver3, ref ver4 );
 
-			return 1001;
+			return ZalleRas.DS_UNKNOW_SERVICE;
 		}
 
 		/// <summary>
@@ -849,12 +849,12 @@ namespace ZalleRa
 			{
 				ptrStruct = Blitt();
 				if( ptrStruct == IntPtr.Zero )
-					return 1002;
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 
 				retval = ZalleRas.ZalleRaStruct( service, ptrStruct );
 
-				if( ( retval == 1000 ) && !UnBlitt( ptrStruct ) ) 
-					return 1002;
+				if( ( retval == ZalleRas.DS_EXECUTION_OK ) && !UnBlitt( ptrStruct ) ) 
+					return ZalleRas.DS_INVALID_STRUCTURE_SIZE;
 			}
 			finally
 			{
@@ -987,7 +987,7 @@ namespace ZalleRa
 					szAutoStartPgm = szAutoStartPgm.Substring( 0, 260 );
 				return ZalleRas.DswSetEthAutoStart( ref dwAutoStart, ref dwAutoStartDelay, szAutoStartPgm );
 			}
-			return 1001;
+			return ZalleRas.DS_UNKNOW_SERVICE;
 		}
 
 		public int get()
@@ -1135,7 +1135,7 @@ namespace ZalleRa
 			if ( service.Equals( ZalleRasCode.DS_REG_RESTORE_FILE ) )
 				return ZalleRas.DswRegRestoreFile( szPath );
 
-			return 1001;
+			return ZalleRas.DS_UNKNOW_SERVICE;
 		}
 	}
 
