@@ -297,7 +297,7 @@ namespace ZalleRa
 			IntPtr ptr;
 			
 			size = sizeof( UInt32 ) + sizeof( UInt32 );
-			size += DS_HOT_KEY_COUNT_EA * ( Marshal.SystemDefaultCharSize * 260 );
+			size += DS_HOT_KEY_COUNT_EA * ( Marshal.SystemDefaultCharSize * ZalleRas.MAX_PATH );
 
 			size = AlignStructSize( size );
 				
@@ -331,7 +331,7 @@ namespace ZalleRa
 
 				// The pointer always advances by a full slot, whatever the length of the string
 				// copied.
-				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * 260 ) );
+				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * ZalleRas.MAX_PATH ) );
 			}
 
 			return ptrStruct;
@@ -356,7 +356,7 @@ namespace ZalleRa
 				// Reads up to the first null in the slot. The zeroed 260th character bounds each
 				// string inside its slot.
 				szHotKey[i] = Marshal.PtrToStringUni( ptr );
-				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * 260 ) );
+				ptr = new IntPtr( ptr.ToInt64() + ( Marshal.SystemDefaultCharSize * ZalleRas.MAX_PATH ) );
 			}
 
 			// Success:
@@ -880,7 +880,7 @@ namespace ZalleRa
 
 			// Get the raw size of the structure:
 			size = sizeof( UInt32 ) + sizeof( UInt32 );
-			size += Marshal.SystemDefaultCharSize * 260;
+			size += Marshal.SystemDefaultCharSize * ZalleRas.MAX_PATH;
 			
 
 			size = AlignStructSize( size );
@@ -983,8 +983,8 @@ namespace ZalleRa
 			{
 				// The program name is cut to 260 characters before the set call, and the field
 				// keeps the shortened value.
-				if ( szAutoStartPgm.Length > 260 )
-					szAutoStartPgm = szAutoStartPgm.Substring( 0, 260 );
+				if ( szAutoStartPgm.Length > ZalleRas.MAX_PATH )
+					szAutoStartPgm = szAutoStartPgm.Substring( 0, ZalleRas.MAX_PATH );
 				return ZalleRas.DswSetEthAutoStart( ref dwAutoStart, ref dwAutoStartDelay, szAutoStartPgm );
 			}
 			return ZalleRas.DS_UNKNOW_SERVICE;
