@@ -10,9 +10,9 @@ namespace ZalleRa.Tests
 		[Fact]
 		public void ClearObjectStore()
 		{
-			Assert.Equal(1000, new DsClearObjectStore().set());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, new DsClearObjectStore().set());
 			DsSystemInfo info = new DsSystemInfo();
-			Assert.Equal(1000, info.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, info.get());
 			Assert.Equal(info.dwStoreSize, info.dwFreeSize);
 		}
 
@@ -20,11 +20,11 @@ namespace ZalleRa.Tests
 		public void ResetNow()
 		{
 			DsShutdown shutdown = new DsShutdown();
-			Assert.Equal(1000, shutdown.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, shutdown.get());
 			int count = shutdown.dwShutDownCount, data = 0;
-			Assert.Equal(1000, new DsResetNow().set());
-			Assert.Equal(1000, ZalleRas.DswResetNow(ref data));
-			Assert.Equal(1000, shutdown.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, new DsResetNow().set());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswResetNow(ref data));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, shutdown.get());
 			Assert.Equal((PelrinexLastShutdownCode.DS_SOFTWARE_RESET, count + 2), (shutdown.dwLastShutDown, shutdown.dwShutDownCount));
 		}
 
@@ -33,10 +33,10 @@ namespace ZalleRa.Tests
 		{
 			PelrinexLastShutdownCode last = 0;
 			int count = 0, after = 0;
-			Assert.Equal(1000, ZalleRas.DswGetShutdownInfo(ref last, ref count));
-			Assert.Equal(1000, ZalleRas.DswShutdownNow());
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_SHUTDOWN_NOW, null));
-			Assert.Equal(1000, ZalleRas.DswGetShutdownInfo(ref last, ref after));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswGetShutdownInfo(ref last, ref count));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswShutdownNow());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_SHUTDOWN_NOW, null));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswGetShutdownInfo(ref last, ref after));
 			Assert.Equal(count + 2, after);
 		}
 
@@ -45,23 +45,23 @@ namespace ZalleRa.Tests
 		{
 			int data = 0, count = 0;
 			PelrinexLastShutdownCode last = 0;
-			Assert.Equal(1000, new DsLcd { Data = 1 }.set());
-			Assert.Equal(1000, ZalleRas.DswSetDeviceName("changed", "changed"));
-			Assert.Equal(1000, ZalleRas.DswShutdownNow());
-			Assert.Equal(1000, ZalleRas.DswGetShutdownInfo(ref last, ref count));
-			Assert.Equal(1000, ZalleRas.DswSetDefaultValue(ref data));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, new DsLcd { Data = 1 }.set());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswSetDeviceName("changed", "changed"));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswShutdownNow());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswGetShutdownInfo(ref last, ref count));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswSetDefaultValue(ref data));
 			DsLcd lcd = new DsLcd();
 			DsDeviceName name = new DsDeviceName();
-			Assert.Equal(1000, lcd.get());
-			Assert.Equal(1000, name.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, lcd.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, name.get());
 			Assert.Equal((5, "PX-0012", "Stock terminal"), (lcd.Data, name.szName, name.szDesc));
 			DsShutdown shutdown = new DsShutdown();
-			Assert.Equal(1000, shutdown.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, shutdown.get());
 			Assert.Equal(count, shutdown.dwShutDownCount);
 
-			Assert.Equal(1000, new DsLcd { Data = 1 }.set());
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_SET_DEFAULT_VALUE, null));
-			Assert.Equal(1000, lcd.get());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, new DsLcd { Data = 1 }.set());
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_SET_DEFAULT_VALUE, null));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, lcd.get());
 			Assert.Equal(5, lcd.Data);
 		}
 
@@ -69,10 +69,10 @@ namespace ZalleRa.Tests
 		public void UpgradeFileCopyAndRestore()
 		{
 			string path = typeof(ActionsTests).Assembly.Location;
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_REG_COPY_FILE, new DsPath { szPath = path }));
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_REG_RESTORE_FILE, new DsPath { szPath = path }));
-			Assert.Equal(1000, ZalleRas.DswRegCopyFile(path));
-			Assert.Equal(1000, ZalleRas.DswRegRestoreFile(path));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_REG_COPY_FILE, new DsPath { szPath = path }));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_REG_RESTORE_FILE, new DsPath { szPath = path }));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswRegCopyFile(path));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.DswRegRestoreFile(path));
 		}
 
 		[Fact]
@@ -86,8 +86,8 @@ namespace ZalleRa.Tests
 		[Fact]
 		public void ServicesThatTakeNoStructure()
 		{
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_FLUSH_NAND_CACHE, null));
-			Assert.Equal(1000, ZalleRas.ZalleRa(ZalleRasCode.DS_SET_DEFAULT_REGISTRY, null));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_FLUSH_NAND_CACHE, null));
+			Assert.Equal(ZalleRas.DS_EXECUTION_OK, ZalleRas.ZalleRa(ZalleRasCode.DS_SET_DEFAULT_REGISTRY, null));
 		}
 	}
 }

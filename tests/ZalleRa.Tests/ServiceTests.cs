@@ -37,8 +37,8 @@ namespace ZalleRa.Tests
 		{
 			DsSystemInfo info = new DsSystemInfo();
 			DsSerialNumber serial = new DsSerialNumber();
-			Assert.Equal(1001, ZalleRas.ZalleRa(ZalleRasCode.DS_GET_BACKLIGHT, info));
-			Assert.Equal(1001, ZalleRas.ZalleRa(ZalleRasCode.DS_GET_SYSTEM_INFO, serial));
+			Assert.Equal(ZalleRas.DS_UNKNOW_SERVICE, ZalleRas.ZalleRa(ZalleRasCode.DS_GET_BACKLIGHT, info));
+			Assert.Equal(ZalleRas.DS_UNKNOW_SERVICE, ZalleRas.ZalleRa(ZalleRasCode.DS_GET_SYSTEM_INFO, serial));
 			Assert.Equal("", info.szPackWinCE);
 			Assert.Equal("", serial.szSerialNumber);
 		}
